@@ -1,0 +1,19 @@
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+
+namespace EncodingTool.Shared.ViewModels
+{
+    /// <summary>
+    /// Base class for change notification. CallerMemberName fills in the name of the calling
+    /// property.
+    /// </summary>
+    public class ViewModelBase : INotifyPropertyChanged
+    {
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public void RaisePropertyChanged([CallerMemberName] string para = null)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(para));
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+
+namespace EncodingTool.SharedCore.Models
+{
+    /// <summary>
+    /// Persisted settings: the Name values of the chosen encodings.
+    /// </summary>
+    public class ConfigModel
+    {
+        public List<string> Encodings { get; set; }
+    }
+}

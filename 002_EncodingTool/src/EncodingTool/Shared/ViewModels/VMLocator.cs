@@ -1,0 +1,14 @@
+using EncodingTool.SharedCore.ViewModels;
+
+namespace EncodingTool.Shared.ViewModels
+{
+    /// <summary>
+    /// Static holders for the shared view models; they stay null until something sets them.
+    /// </summary>
+    public class VMLocator
+    {
+        public static MainViewModel Main { get; set; }
+
+        public static UnicodeViewModel Encoding { get; set; }
+    }
+}
