@@ -7,6 +7,11 @@ namespace System
     /// </summary>
     public static class BytesExtensions
     {
+        /// <summary>
+        /// 转为Base64字符串
+        /// </summary>
+        /// <param name="data"></param>
+        /// <returns></returns>
         public static string ToBase64String(this byte[] data)
         {            
             return Convert.ToBase64String(data);

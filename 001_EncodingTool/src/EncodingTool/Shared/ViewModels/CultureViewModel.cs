@@ -11,6 +11,9 @@ namespace EncodingTool.Shared.ViewModels
         public CultureInfo Culture { get; private set; }
         public string DisplayName { get; private set; }
         public string Name { get; private set; }
+        /// <summary>
+        /// Example: "English (United States)(en-US)".
+        /// </summary>
         public string Title => $"{DisplayName}({Name})";
         public string PropertyTooltip { get; set; }
 

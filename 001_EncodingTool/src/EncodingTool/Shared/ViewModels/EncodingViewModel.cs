@@ -131,6 +131,8 @@ namespace EncodingTool.Shared.ViewModels
             int selStart = start == 0 ? 0 : lstText1Indexes[start - 1];            
             // Subtracting 1 drops the separator space after the last selected byte. When length is
             // 0, this reads the entry of the char before the selection.
+            // Needs start + length within the offset list; the list must match the text the
+            // selection came from.
             int selEnd = lstText1Indexes[start + length - 1] - 1;            
 
             Selection1Start = selStart;
@@ -173,9 +175,13 @@ namespace EncodingTool.Shared.ViewModels
             {
                 // Bytes are counted one UTF-16 char at a time, so each table entry matches one
                 // caret position in the text box.
+                // Counts each UTF-16 char on its own, so a surrogate pair is measured as two
+                // separate chars.
                 int count = Encoding.GetByteCount(chars, i, 1);
                 // A running total in hex characters: a one-byte char adds 3 and a two-byte char
                 // adds 6.
+                // Three characters per byte: two hex digits plus a separator. The line break after
+                // every 32 bytes is not counted.
                 byteIndex += count * 3;  // each byte takes 3 chars in the hex text, ex:'7F '
                 lstText1Indexes.Add(byteIndex);                            
             }

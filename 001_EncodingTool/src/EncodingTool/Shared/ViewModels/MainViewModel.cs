@@ -42,6 +42,8 @@ namespace EncodingTool.Shared.ViewModels
                 RaisePropertyChanged();
                 // Comparison results depend on the chosen culture, so they are rebuilt whenever
                 // the culture changes, including to null.
+                // Compare runs before the tooltip update, so the comparison already uses the new
+                // culture.
                 Compare();
 
                 if (_selectedCulture == null)
@@ -228,6 +230,7 @@ namespace EncodingTool.Shared.ViewModels
         {
             // Without a config file, or when the file deserializes to null, the tool falls back to
             // four default encodings.
+            // Read or parse errors are not caught here and propagate out of the constructor.
             var config = System.IO.File.Exists(SharedCore.Common.EncodingVariables.ConfigFilePath) ? SharedCore.Helpers.JsonFile.FromJsonFile<SharedCore.Models.ConfigModel>(SharedCore.Common.EncodingVariables.ConfigFilePath) : null;
             if(config == null)
             {
@@ -276,6 +279,7 @@ namespace EncodingTool.Shared.ViewModels
         /// <summary>
         /// Rebuilds the displayed encodings from the installed ones whose Name is in the saved
         /// selection. Selected names with no installed encoding are skipped without notice.
+        /// Names are compared exactly as stored, so spelling and case must match EncodingInfo.Name.
         /// </summary>
         public void RefreshEncodingList()
         {
@@ -290,6 +294,7 @@ namespace EncodingTool.Shared.ViewModels
                 }                
             }
 
+            // Supported counts every installed encoding, displayed only the matching ones.
             SupportedEncodings = encodingNames.Length;
             DisplayedEncodings = Encodings.Count;
         }
@@ -316,6 +321,7 @@ namespace EncodingTool.Shared.ViewModels
             }
             // Runs the enable rules once for the initial state, since setting IsChecked above
             // happened before the handler was attached.
+            // Called with null to set the enabled states and the checked count once after loading.
             VmItem_OnIsCheckedChanged(null);
         }
 
@@ -406,6 +412,10 @@ namespace EncodingTool.Shared.ViewModels
             }
         }
 
+        /// <summary>
+        /// Uppercases the first text into the second with the selected culture, or invariant rules
+        /// when none is selected.
+        /// </summary>
         public void ToUpper()
         {
             var culture = SelectedCulture;
@@ -433,6 +443,7 @@ namespace EncodingTool.Shared.ViewModels
         /// </summary>
         public void Selection1Changed(int start, int length)
         {
+            // Repeated empty selections are skipped, so encodings keep the last highlighted range.
             if (text1SelectionLength == 0 && length == 0) { return; }
 
             if (text1SelectionStart == start && text1SelectionLength == length) { return; }
@@ -463,6 +474,7 @@ namespace EncodingTool.Shared.ViewModels
 
         public void ShowHistory()
         {
+            // Opens the history file in Notepad and does not wait for it.
             System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("notepad.exe", SharedCore.Common.EncodingVariables.HistoryFilePath));
         }
 

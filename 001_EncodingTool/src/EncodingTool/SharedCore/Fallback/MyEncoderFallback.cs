@@ -31,4 +31,39 @@ namespace EncodingTool.SharedCore.Fallback
             return new MyEncoderFallbackBuffer(this);
         }
     }
+
+    /// <summary>
+    /// Encoder fallback buffer that supplies no replacement chars, so a char that can't be encoded
+    /// is left out of the bytes.
+    /// </summary>
+    public class MyEncoderFallbackBuffer : EncoderFallbackBuffer
+    {
+        public MyEncoderFallbackBuffer(MyEncoderFallback fallback)
+        {
+            //empty
+        }
+
+        public override int Remaining => 0;
+
+        public override bool Fallback(char charUnknown, int index)
+        {
+            // Returning false tells the encoder to ignore the char.
+            return false;
+        }
+
+        public override bool Fallback(char charUnknownHigh, char charUnknownLow, int index)
+        {
+            return false;
+        }
+
+        public override char GetNextChar()
+        {
+            return '\0';
+        }
+
+        public override bool MovePrevious()
+        {
+            return false;
+        }
+    }
 }

@@ -11,6 +11,12 @@ namespace EncodingTool.SharedCore.Helpers
         /// </summary>
         private static readonly JsonSerializer jsonSerializer = JsonSerializer.Create(EncodingConstants.JsonSettings);
 
+        /// <summary>
+        /// 读取json文件
+        /// </summary>
+        /// <typeparam name="T"></typeparam>
+        /// <param name="filePath">文件路径</param>
+        /// <returns></returns>
         public static T FromJsonFile<T>(string filePath) where T : class, new()
         {
             using (var fileStream = new FileStream(filePath, FileMode.Open, FileAccess.Read))
@@ -21,6 +27,12 @@ namespace EncodingTool.SharedCore.Helpers
             }
         }
 
+        /// <summary>
+        /// 写json文件
+        /// </summary>
+        /// <typeparam name="T"></typeparam>
+        /// <param name="filePath">文件路径</param>
+        /// <param name="data">要写入的数据</param>
         public static void ToJsonFile<T>(string filePath, T data) where T : class, new()
         {
             // FileMode.Create truncates any existing file, so old content never remains past the

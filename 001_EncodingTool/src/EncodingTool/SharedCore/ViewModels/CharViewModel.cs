@@ -39,6 +39,8 @@ namespace EncodingTool.SharedCore.ViewModels
             // An empty string would throw here.
             UnicodeCategory = char.GetUnicodeCategory(CharText, 0);
             UnicodeBytes = unicodeBytes;
+            // UTF-8 and UTF-32 bytes come from the decoded string, so any fallback replacement is
+            // what gets encoded.
             Utf8Bytes = Encoding.UTF8.GetBytes(c);
             Utf32Bytes = Encoding.UTF32.GetBytes(c);
 

@@ -20,6 +20,8 @@ namespace EncodingTool.SharedCore.ViewModels
 
                 _isChecked = value;
                 RaisePropertyChanged();
+                // The handler fires after the change, so it sees the new state when counting
+                // checked items.
                 OnIsCheckedChanged?.Invoke(this);
             }
         }

@@ -13,6 +13,9 @@ namespace EncodingTool.SharedCore.ViewModels
     {
         public static readonly int MinValue = 0;
         public static readonly int MaxValue = 1114111;
+        /// <summary>
+        /// 每页字符数
+        /// </summary>
         public static readonly int PageSize = 256;
         public static readonly int MinHighSurrogate = 0xD800;
         public static readonly int MaxHighSurrogate = 0xDBFF;
@@ -103,6 +106,9 @@ namespace EncodingTool.SharedCore.ViewModels
         #endregion
 
         private Encoding Unicode = Encoding.Unicode;
+        /// <summary>
+        /// The UTF-16 variant with custom fallbacks, used only when CustomFallback is set.
+        /// </summary>
         private Encoding MyUnicode = Encoding.GetEncoding("utf-16", new MyEncoderFallback(), new MyDecoderFallback());
 
         public UnicodeViewModel()
@@ -167,6 +173,7 @@ namespace EncodingTool.SharedCore.ViewModels
             Chars.Clear();
             for (int i = 0; i < PageSize; i++)
             {
+                // Example: page 0x32 and index 5 give code point 0x3205.
                 int charIndex = PageIndex * PageSize + i;
                 var charItem = GetChar(charIndex);
                 Chars.Add(charItem);
