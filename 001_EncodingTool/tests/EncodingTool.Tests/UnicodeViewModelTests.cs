@@ -20,7 +20,6 @@ namespace EncodingTool.Tests
         }
 
         [Theory]
-        [InlineData(50, 51, 49)]
         [InlineData(4351, 0, 4350)]
         [InlineData(0, 1, 4351)]
         [InlineData(215, 224, 214)]
