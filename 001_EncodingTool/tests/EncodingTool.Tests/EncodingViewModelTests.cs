@@ -66,6 +66,39 @@ namespace EncodingTool.Tests
         }
 
         [Fact]
+        public void SelectionChanged_AnEmptySelectionInsideTheTextSelectsNoHex()
+        {
+            var model = new EncodingViewModel(Encoding.UTF8);
+            model.ConvertText("aé");
+            model.ConvertText2("aé");
+
+            model.Selection1Changed(1, 0);
+            model.Selection2Changed(2, 0);
+
+            Assert.Equal(3, model.Selection1Start);
+            Assert.Equal(0, model.Selection1Length);
+            Assert.Equal(9, model.Selection2Start);
+            Assert.Equal(0, model.Selection2Length);
+        }
+
+        [Fact]
+        public void SelectionChanged_MeasuresASurrogatePairAsOneChar()
+        {
+            var model = new EncodingViewModel(Encoding.UTF8);
+            model.ConvertText("\U0001F600a");
+            model.ConvertText2("b\U0001F600c");
+
+            model.Selection1Changed(2, 1);
+            model.Selection2Changed(1, 2);
+
+            Assert.Equal("F0 9F 98 80 61", model.HexText);
+            Assert.Equal(12, model.Selection1Start);
+            Assert.Equal(2, model.Selection1Length);
+            Assert.Equal(3, model.Selection2Start);
+            Assert.Equal(11, model.Selection2Length);
+        }
+
+        [Fact]
         public void SelectionChanged_IgnoresAnEmptySelectionAtZeroAndACallBeforeAnyConversion()
         {
             var model = new EncodingViewModel(Encoding.UTF8);

@@ -129,11 +129,11 @@ namespace EncodingTool.Shared.ViewModels
 
             if (start == 0 && length == 0) { return; }
             int selStart = start == 0 ? 0 : lstText1Indexes[start - 1];            
-            // Subtracting 1 drops the separator space after the last selected byte. When length is
-            // 0, this reads the entry of the char before the selection.
+            // Subtracting 1 drops the separator space after the last selected byte. An empty
+            // selection ends where it starts, so it selects no hex.
             // Needs start + length within the offset list; the list must match the text the
             // selection came from.
-            int selEnd = lstText1Indexes[start + length - 1] - 1;            
+            int selEnd = length == 0 ? selStart : lstText1Indexes[start + length - 1] - 1;
 
             Selection1Start = selStart;
             Selection1Length = selEnd - selStart;            
@@ -145,7 +145,7 @@ namespace EncodingTool.Shared.ViewModels
 
             if (start == 0 && length == 0) { return; }
             int selStart = start == 0 ? 0 : lstText2Indexes[start - 1];
-            int selEnd = lstText2Indexes[start + length - 1] - 1;
+            int selEnd = length == 0 ? selStart : lstText2Indexes[start + length - 1] - 1;
 
             Selection2Start = selStart;
             Selection2Length = selEnd - selStart;
@@ -175,9 +175,11 @@ namespace EncodingTool.Shared.ViewModels
             {
                 // Bytes are counted one UTF-16 char at a time, so each table entry matches one
                 // caret position in the text box.
-                // Counts each UTF-16 char on its own, so a surrogate pair is measured as two
-                // separate chars.
+                // A surrogate pair is measured whole: its high surrogate adds no bytes and its low
+                // surrogate adds the pair's.
                 int count = Encoding.GetByteCount(chars, i, 1);
+                if (char.IsSurrogatePair(text, i)) { count = 0; }
+                else if (i > 0 && char.IsSurrogatePair(text, i - 1)) { count = Encoding.GetByteCount(chars, i - 1, 2); }
                 // A running total in hex characters: a one-byte char adds 3 and a two-byte char
                 // adds 6.
                 // Three characters per byte: two hex digits plus a separator. The line break after
@@ -210,6 +212,8 @@ namespace EncodingTool.Shared.ViewModels
             for (int i = 0; i < chars.Length; i++)
             {
                 int count = Encoding.GetByteCount(chars, i, 1);
+                if (char.IsSurrogatePair(text, i)) { count = 0; }
+                else if (i > 0 && char.IsSurrogatePair(text, i - 1)) { count = Encoding.GetByteCount(chars, i - 1, 2); }
                 byteIndex += count * 3;
                 lstText2Indexes.Add(byteIndex);
             }
