@@ -106,14 +106,14 @@ namespace EncodingTool.Tests
         }
 
         [Fact]
-        public void Fallbacks_DropALoneSurrogateWhereTheDefaultsReplaceIt()
+        public void Fallbacks_DropALoneSurrogateWhenEncodingAndReplaceItTwiceWhenDecoding()
         {
             var plain = Encoding.Unicode;
             var custom = Encoding.GetEncoding("utf-16", new MyEncoderFallback(), new MyDecoderFallback());
             var loneSurrogate = new byte[] { 0x00, 0xD8, 0x41, 0x00 };
 
             Assert.Equal("\uFFFDA", plain.GetString(loneSurrogate));
-            Assert.Equal("A", custom.GetString(loneSurrogate));
+            Assert.Equal("\uFFFD\uFFFDA", custom.GetString(loneSurrogate));
             Assert.Equal("61 00 FD FF 62 00", plain.GetBytes("a\uD800b").ToHex());
             Assert.Equal("61 00 62 00", custom.GetBytes("a\uD800b").ToHex());
         }

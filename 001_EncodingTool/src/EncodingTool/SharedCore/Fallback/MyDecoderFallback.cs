@@ -22,18 +22,24 @@ namespace EncodingTool.SharedCore.Fallback
             //empty
         }
 
-        public override int Remaining => 2;
+        private int _remaining;
+
+        public override int Remaining => _remaining;
 
         public override bool Fallback(byte[] bytesUnknown, int index)
         {
             // Returning true tells the decoder this buffer supplies the replacement chars.
+            _remaining = 2;
             return true;
         }
 
         public override char GetNextChar()
         {
-            // Each replacement char produced here is U+0000.
-            return '\0';
+            // Each replacement char produced here is U+FFFD; U+0000 tells the decoder there are no
+            // more.
+            if (_remaining == 0) { return '\0'; }
+            _remaining--;
+            return '\uFFFD';
         }
 
         public override bool MovePrevious()
