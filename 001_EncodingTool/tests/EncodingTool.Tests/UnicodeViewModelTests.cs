@@ -50,14 +50,17 @@ namespace EncodingTool.Tests
             Assert.Equal("U+01xx", model.PageText);
         }
 
-        [Fact]
-        public void TypedSurrogatePage_KeepsTheCharsOfThePageBefore()
+        [Theory]
+        [InlineData("216")]
+        [InlineData("4352")]
+        [InlineData("-1")]
+        public void TypedPage_InTheSurrogateRangeOrPastTheEndsIsRefused(string typed)
         {
             var model = new UnicodeViewModel();
 
-            model.PageText = "216";
+            model.PageText = typed;
 
-            Assert.Equal(216, model.PageIndex);
+            Assert.Equal(50, model.PageIndex);
             Assert.Equal("\u3200", model.Chars[0].CharText);
         }
 

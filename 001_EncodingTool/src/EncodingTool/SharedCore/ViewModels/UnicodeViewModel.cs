@@ -39,10 +39,8 @@ namespace EncodingTool.SharedCore.ViewModels
                 if(_isFocused == value) { return; }
 
                 _isFocused = value;
-                if(value == true)
-                {
-                    RaisePropertyChanged(nameof(PageText));
-                }
+                // The page text switches between its decimal and hex forms with the focus.
+                RaisePropertyChanged(nameof(PageText));
             }
         }
 
@@ -56,7 +54,13 @@ namespace EncodingTool.SharedCore.ViewModels
             {
                 _pageText = value;
                 // int.Parse throws on text that is not a decimal number.
-                PageIndex = int.Parse(_pageText);
+                int page = int.Parse(_pageText);
+                // A page past the last one or in the surrogate range is refused, and the box shows
+                // the current page again.
+                if (page >= MinPage && page <= MaxPage && (page < MinReservedPage || page > MaxReservedPage))
+                {
+                    PageIndex = page;
+                }
                 RaisePropertyChanged();
             }
         }
