@@ -47,7 +47,7 @@ namespace EncodingTool.WpfUI
         /// <param name="e">イベント発生時のイベント情報</param>
         private void btnConvert_Click(object sender, RoutedEventArgs e)
         {
-            this.Main.ToLower();
+            this.Main.ConvertTexts();
         }
 
         /// <summary>

@@ -41,7 +41,7 @@ namespace EncodingTool.SharedCore.Common
             if (version != null)
             {
                 // Version
-                Version = $"{version.Major}.{version.Minor}.{version.Revision}";
+                Version = $"{version.Major}.{version.Minor}.{version.Build}";
             }
         }
 
