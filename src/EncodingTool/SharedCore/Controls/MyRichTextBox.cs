@@ -196,7 +196,7 @@ namespace EncodingTool.SharedCore.Controls
         public TextPointer GetTextPointer(TextPointer pStart, int offset)
         {
             // 移動先の文字を探す TextPointer
-            TextPointer serchPoint = pStart;
+            TextPointer searchPoint = pStart;
 
             // 文字の移動数を記録する変数
             int moveCount = 0;
@@ -205,7 +205,7 @@ namespace EncodingTool.SharedCore.Controls
             while (moveCount < offset)
             {
                 // 現在の文字の前に文字が存在するかを判定
-                TextPointerContext context = serchPoint.GetPointerContext(LogicalDirection.Backward);
+                TextPointerContext context = searchPoint.GetPointerContext(LogicalDirection.Backward);
 
                 // 文字を取得出来た場合
                 if (context == TextPointerContext.Text || context == TextPointerContext.None)
@@ -215,7 +215,7 @@ namespace EncodingTool.SharedCore.Controls
                 }
 
                 // 現在の TextPointer から次の文字へ移動する
-                TextPointer nextPoint = serchPoint.GetPositionAtOffset(1, LogicalDirection.Forward);
+                TextPointer nextPoint = searchPoint.GetPositionAtOffset(1, LogicalDirection.Forward);
 
                 // 次の文字が存在しない場合
                 if (nextPoint == null)
@@ -228,11 +228,11 @@ namespace EncodingTool.SharedCore.Controls
                 }
 
                 // 次の TextPointer を探す TextPointer の位置に設定する
-                serchPoint = nextPoint;
+                searchPoint = nextPoint;
             }
 
             // 文字を探すのに使用して移動した TextPointer の位置を返す
-            return serchPoint;
+            return searchPoint;
         }
 
         /// <summary>
