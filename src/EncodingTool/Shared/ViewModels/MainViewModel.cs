@@ -284,18 +284,18 @@ namespace EncodingTool.Shared.ViewModels
         public void RefreshEncodingList()
         {
             Encodings.Clear();
-            var encodingNames = Encoding.GetEncodings();
+            var encodingInfos = Encoding.GetEncodings();
 
-            foreach (var name in encodingNames)
+            foreach (var info in encodingInfos)
             {
-                if (_selectedEncodings.Contains(name.Name))
+                if (_selectedEncodings.Contains(info.Name))
                 {
-                    Encodings.Add(new EncodingViewModel(name.GetEncoding()));
+                    Encodings.Add(new EncodingViewModel(info.GetEncoding()));
                 }                
             }
 
             // Supported counts every installed encoding, displayed only the matching ones.
-            SupportedEncodings = encodingNames.Length;
+            SupportedEncodings = encodingInfos.Length;
             DisplayedEncodings = Encodings.Count;
         }
 
@@ -308,8 +308,8 @@ namespace EncodingTool.Shared.ViewModels
                 return;
             }
 
-            var encodingNames = Encoding.GetEncodings();
-            foreach (var info in encodingNames)
+            var encodingInfos = Encoding.GetEncodings();
+            foreach (var info in encodingInfos)
             {
                 var vmItem = new EncodingItemViewModel(info);
                 if (_selectedEncodings.Contains(info.Name))
@@ -486,29 +486,29 @@ namespace EncodingTool.Shared.ViewModels
         {
             if (Text != null)
             {
-                var sb2 = new StringBuilder();
+                var tooltipBuilder = new StringBuilder();
 
-                sb2.AppendLine($"Equals(Default): {this.Text.Equals(Text2)}");
-                sb2.AppendLine($"Equals(Ordinal): {this.Text.Equals(Text2, StringComparison.Ordinal)}");
-                sb2.AppendLine($"Equals(OrdinalIgnoreCase): {this.Text.Equals(Text2, StringComparison.OrdinalIgnoreCase)}");
-                sb2.AppendLine($"Equals(InvariantCulture): {this.Text.Equals(Text2, StringComparison.InvariantCulture)}");
-                sb2.AppendLine($"Equals(InvariantCultureIgnoreCase): {this.Text.Equals(Text2, StringComparison.InvariantCultureIgnoreCase)}");
+                tooltipBuilder.AppendLine($"Equals(Default): {this.Text.Equals(Text2)}");
+                tooltipBuilder.AppendLine($"Equals(Ordinal): {this.Text.Equals(Text2, StringComparison.Ordinal)}");
+                tooltipBuilder.AppendLine($"Equals(OrdinalIgnoreCase): {this.Text.Equals(Text2, StringComparison.OrdinalIgnoreCase)}");
+                tooltipBuilder.AppendLine($"Equals(InvariantCulture): {this.Text.Equals(Text2, StringComparison.InvariantCulture)}");
+                tooltipBuilder.AppendLine($"Equals(InvariantCultureIgnoreCase): {this.Text.Equals(Text2, StringComparison.InvariantCultureIgnoreCase)}");
                 // CurrentCulture and CurrentCultureIgnoreCase use the thread's culture, not the
                 // chosen one. Only the two Compare lines below use the chosen culture.
-                sb2.AppendLine($"Equals(CurrentCulture): {this.Text.Equals(Text2, StringComparison.CurrentCulture)}");
+                tooltipBuilder.AppendLine($"Equals(CurrentCulture): {this.Text.Equals(Text2, StringComparison.CurrentCulture)}");
 
                 if (SelectedCulture != null)
                 {
                     var ci = SelectedCulture.Culture;
-                    sb2.AppendLine($"Equals(CurrentCultureIgnoreCase): {this.Text.Equals(Text2, StringComparison.CurrentCultureIgnoreCase)}");
-                    sb2.AppendLine($"Compare(ignoreCase:true,{ci.Name}): {(string.Compare(Text, Text2, true, ci) == 0)}");
-                    sb2.Append($"Compare(ignoreCase:false,{ci.Name}): {(string.Compare(Text, Text2, false, ci) == 0)}");
+                    tooltipBuilder.AppendLine($"Equals(CurrentCultureIgnoreCase): {this.Text.Equals(Text2, StringComparison.CurrentCultureIgnoreCase)}");
+                    tooltipBuilder.AppendLine($"Compare(ignoreCase:true,{ci.Name}): {(string.Compare(Text, Text2, true, ci) == 0)}");
+                    tooltipBuilder.Append($"Compare(ignoreCase:false,{ci.Name}): {(string.Compare(Text, Text2, false, ci) == 0)}");
                 }
                 else
                 {
-                    sb2.Append($"Equals(CurrentCultureIgnoreCase): {this.Text.Equals(Text2, StringComparison.CurrentCultureIgnoreCase)}");
+                    tooltipBuilder.Append($"Equals(CurrentCultureIgnoreCase): {this.Text.Equals(Text2, StringComparison.CurrentCultureIgnoreCase)}");
                 }
-                CompareTooltip = sb2.ToString();
+                CompareTooltip = tooltipBuilder.ToString();
 
             }
             else
