@@ -110,7 +110,7 @@ namespace EncodingTool.WpfUI
                 Owner = this,
             };
             // Modeless, so each click opens another UnicodeWindow, and each one replaces
-            // VMLocator.Encoding when it loads.
+            // VMLocator.Unicode when it loads.
             window.Show();
         }
 

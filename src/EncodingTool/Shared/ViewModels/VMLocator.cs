@@ -8,6 +8,6 @@ namespace EncodingTool.Shared.ViewModels
     public class VMLocator
     {
         public static MainViewModel Main { get; set; }
-        public static UnicodeViewModel Encoding { get; set; }
+        public static UnicodeViewModel Unicode { get; set; }
     }
 }

@@ -13,7 +13,7 @@ namespace EncodingTool.WpfUI.Views
         /// <summary>
         /// UnicodeViewModel
         /// </summary>
-        UnicodeViewModel Encoding;
+        UnicodeViewModel Unicode;
 
         /// <summary>
         /// コンストラクタ
@@ -31,11 +31,11 @@ namespace EncodingTool.WpfUI.Views
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
             // UnicodeViewModel 生成処理
-            VMLocator.Encoding = new UnicodeViewModel();
+            VMLocator.Unicode = new UnicodeViewModel();
             // The field keeps this window's own model. When another UnicodeWindow replaces
-            // VMLocator.Encoding, the handlers here still act on the model this window created.
-            this.Encoding = VMLocator.Encoding;
-            this.DataContext = this.Encoding;
+            // VMLocator.Unicode, the handlers here still act on the model this window created.
+            this.Unicode = VMLocator.Unicode;
+            this.DataContext = this.Unicode;
         }
 
         /// <summary>
@@ -45,7 +45,7 @@ namespace EncodingTool.WpfUI.Views
         /// <param name="e">イベント発生時のイベント情報</param>
         private void btnFill_Click(object sender, RoutedEventArgs e)
         {
-            this.Encoding.FillByPage();
+            this.Unicode.FillByPage();
         }
 
         /// <summary>
@@ -55,8 +55,8 @@ namespace EncodingTool.WpfUI.Views
         /// <param name="e">イベント発生時のイベント情報</param>
         private void btnPrevious_Click(object sender, RoutedEventArgs e)
         {
-            // Paging handlers assume Window_Loaded has already set Encoding.
-            this.Encoding.PreviousPage();
+            // Paging handlers assume Window_Loaded has already set Unicode.
+            this.Unicode.PreviousPage();
         }
 
         /// <summary>
@@ -66,19 +66,19 @@ namespace EncodingTool.WpfUI.Views
         /// <param name="e">イベント発生時のイベント情報</param>
         private void btnNext_Click(object sender, RoutedEventArgs e)
         {
-            this.Encoding.NextPage();
+            this.Unicode.NextPage();
         }
 
         private void TextBox_GotFocus(object sender, RoutedEventArgs e)
         {
             // Tracks whether the page box has keyboard focus; the LostFocus handler below sets it
             // back to false.
-            this.Encoding.IsFocused = true;
+            this.Unicode.IsFocused = true;
         }
 
         private void TextBox_LostFocus(object sender, RoutedEventArgs e)
         {
-            this.Encoding.IsFocused = false;
+            this.Unicode.IsFocused = false;
         }
     }
 }
