@@ -89,12 +89,12 @@ namespace EncodingTool.WpfUI
         private void mnuAbout_Click(object sender, RoutedEventArgs e)
         {
             // AboutWindow表示
-            var addWindow = new AboutWindow
+            var window = new AboutWindow
             {
                 Owner = this
             };
             // Modal; setting Owner lets AboutWindow center on this window.
-            addWindow.ShowDialog();
+            window.ShowDialog();
         }
 
         /// <summary>
